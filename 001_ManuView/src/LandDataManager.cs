@@ -147,7 +147,7 @@ namespace ManuView
         /// Collapses regional variants to one LCID per language so that SetLangIDData needs one
         /// case each. Languages not listed keep their own LCID.
         /// </summary>
-        private static int GetStandardLCID(int lcid)
+        internal static int GetStandardLCID(int lcid)
         {
             int result = lcid;
             // For example, Austrian German 0x0C07 & 0x03FF = 0x07, which becomes 0x0407.

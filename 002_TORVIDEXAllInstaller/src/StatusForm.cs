@@ -612,6 +612,7 @@ namespace TORVIDEX.AllInstaller
             if (InstallModule.ISRestartFromLogFile())
             {
                 Program.WriteOperationLog("Restart required");
+                _isRestart = true;
             }
 
             _moduleListView.Items[i].SubItems[2].Text = TorvidexLocalize.Instance.Loc("Installed");

@@ -1,0 +1,2 @@
+[Setup]
+SourceFolder=torvidex_install
