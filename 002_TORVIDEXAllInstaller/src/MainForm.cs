@@ -50,7 +50,8 @@ namespace TORVIDEX.AllInstaller
                 }
             };
             _statusForm.CancelEventHandler += (s, e) => Close();
-            _statusForm.CancelDialogButtonEventHandler += (s, e) => { };
+            // Either answer of the Stop dialog releases the checkpoints that waited for it.
+            _statusForm.CancelDialogButtonEventHandler += (s, e) => _statusForm.TaskCompletionSource.SetResult(true);
             _setupScannerForm.finishEventHandler += (s, e) => { ShowScreen(_startScanForm); _startScanForm.SetFocus(); };
             _setupScannerForm.timeoutEventHandler += (s, e) => { ShowScreen(_connectionErrorForm); _connectionErrorForm.SetFocus(); };
             _connectionErrorForm.retryEventHandler += (s, e) => ShowSetupScannerForm();
