@@ -1,4 +1,3 @@
-using System.Diagnostics;
 using System.IO;
 using System.IO.Compression;
 using System.Threading.Tasks;
@@ -45,17 +44,7 @@ namespace TORVIDEX.AllInstaller
         {
             string exePath = Directory.GetFiles(_saveExtractFolder, "*.exe")[0];
             string folder = Path.Combine(Path.GetTempPath(), Path.GetFileNameWithoutExtension(exePath));
-            ProcessStartInfo info = new ProcessStartInfo
-            {
-                FileName = exePath,
-                Arguments = "-o -d \"" + folder + "\"",
-                UseShellExecute = false,
-                CreateNoWindow = true
-            };
-            using (Process process = Process.Start(info))
-            {
-                await Task.Run(() => process.WaitForExit());
-            }
+            await InstallModule.RunAndWait(exePath, "-o -d \"" + folder + "\"");
             _saveExtractFolder = folder;
             _isSelfExtractExe = true;
         }

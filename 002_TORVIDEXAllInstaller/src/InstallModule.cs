@@ -31,10 +31,16 @@ namespace TORVIDEX.AllInstaller
                 await DLManuals();
             }
             _resultLogPath = Path.Combine(Program.DLManualFolderPath, _exeFileName + index + ".log");
+            await RunAndWait(Path.Combine(ExtractModule.SaveExtractFolder, _exeFileName + ".exe"), param + _resultLogPath + "\"");
+        }
+
+        // プログラムを実行し、終了を待つ
+        public static async Task RunAndWait(string fileName, string arguments)
+        {
             ProcessStartInfo info = new ProcessStartInfo
             {
-                FileName = Path.Combine(ExtractModule.SaveExtractFolder, _exeFileName + ".exe"),
-                Arguments = param + _resultLogPath + "\"",
+                FileName = fileName,
+                Arguments = arguments,
                 UseShellExecute = false,
                 CreateNoWindow = true
             };
