@@ -98,8 +98,7 @@ namespace TORVIDEX.AllInstaller
                     this.RightToLeftLayout = true;
                 }
 
-                // Start only appends to this list and Back clears it, so each load begins the step
-                // with an empty selection.
+                // Each load begins the step with an empty selection, which every Start begins from.
                 Modules.InstallMudules = new List<Module>();
             }
             catch (Exception ex)
@@ -343,7 +342,7 @@ namespace TORVIDEX.AllInstaller
                     // pass
                 }
 
-                // Clearing here keeps a later Start from adding the same modules a second time.
+                // Leaving the step leaves no selection behind.
                 Modules.InstallMudules.Clear();
 
                 // A handler must be subscribed before the button is used, otherwise Invoke throws
@@ -478,8 +477,9 @@ namespace TORVIDEX.AllInstaller
                 }
             }
 
-            // This appends to InstallMudules and never clears it, so it relies on the reset in
-            // Load or the clear in Back.
+            // Starts from the empty list that Load gave, so a Start that failed after this adds
+            // nothing twice.
+            Modules.InstallMudules.Clear();
             for (int i = 0; i < TypicalModules.Count; i++)
             {
                 Modules.InstallMudules.Add(TypicalModules[i]);
