@@ -2,6 +2,8 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using TORVIDEX.AllInstaller;
 using Xunit;
@@ -28,6 +30,8 @@ public class WizardTests
                 main.Show();
                 var contract = Installer.WaitForScreen<ContractForm>(main, 5);
                 Installer.Field<RadioButton>(contract, "AgreeRadioButton").Checked = true;
+                // A Start whose module list failed has already added the typical modules.
+                typeof(ContractForm).GetMethod("SetModuleList", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(contract, null);
                 Installer.Field<Button>(contract, "StartButton").PerformClick();
 
                 var status = Installer.WaitForScreen<StatusForm>(main, 5);
@@ -42,7 +46,7 @@ public class WizardTests
                 Assert.False(status.ISRestart);
 
                 // Two minutes without a scanner: the poll counter is moved to its last tick.
-                setup.GetType().GetField("timer2Counter", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(setup, 120);
+                setup.GetType().GetField("timer2Counter", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(setup, 120);
                 var error = Installer.WaitForScreen<ConnectionErrorForm>(main, 5);
                 Installer.Field<Button>(error, "RetryButton").PerformClick();
                 Installer.WaitForScreen<SetupScannerForm>(main, 5);
@@ -50,6 +54,56 @@ public class WizardTests
                 Installer.WaitForScreen<StartScanForm>(main, 30);
             }
         });
+    }
+
+    [Fact]
+    public void SiteThatListsNoModuleStillInstallsTheManualsAndARestartIsAskedFor()
+    {
+        string records = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+        string shutdownLog = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+        string response = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Bin/Manual/setup.iss");
+        string responseText = File.ReadAllText(response);
+        string path = Environment.GetEnvironmentVariable("PATH");
+        Environment.SetEnvironmentVariable("STANDIN_INSTALL_DIR", records);
+        Environment.SetEnvironmentVariable("SHUTDOWN_LOG", shutdownLog);
+        Environment.SetEnvironmentVariable("PATH", Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../stubs/shutdown")) + ":" + path);
+        File.AppendAllText(response, "BootOption=3\n");
+        File.Delete(ProVersionFile);
+        // As at the program's start, no download has handed the status form on yet.
+        typeof(DLModule).GetField("_statusForm", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        try
+        {
+            Installer.OnUiThread(() =>
+            {
+                Installer.Start("ja-JP");
+                // The manual list names no Module.
+                Json.RmdsURLForModule = Json.RmdsURLForManual;
+                var main = new MainForm();
+                main.Show();
+                var contract = Installer.WaitForScreen<ContractForm>(main, 5);
+                Installer.Field<RadioButton>(contract, "AgreeRadioButton").Checked = true;
+                Installer.Field<Button>(contract, "StartButton").PerformClick();
+
+                var status = Installer.WaitForScreen<StatusForm>(main, 5);
+                Installer.WaitForScreen<FinishForm>(main, 60);
+                var row = Assert.Single(Installer.Field<ModuleListView>(status, "_moduleListView").Items.Cast<ListViewItem>());
+                Assert.Equal("インストール済み", row.SubItems[2].Text);
+                Assert.StartsWith("Manual\t", Assert.Single(File.ReadAllLines(Path.Combine(records, "installed.txt"))));
+                Assert.Equal(2, Directory.GetFiles(Path.Combine(records, "Manual")).Length);
+                Assert.True(status.ISRestart);
+                main.Close();
+            });
+            for (int i = 0; i < 100 && !File.Exists(shutdownLog); i++)
+            {
+                Thread.Sleep(50);
+            }
+            Assert.EndsWith("shutdown.exe /r", File.ReadAllText(shutdownLog).Trim());
+        }
+        finally
+        {
+            File.WriteAllText(response, responseText);
+            Environment.SetEnvironmentVariable("PATH", path);
+        }
     }
 
     [Fact]

@@ -52,6 +52,9 @@ namespace TORVIDEX.AllInstaller
             _statusForm.CancelEventHandler += (s, e) => Close();
             // Either answer of the Stop dialog releases the checkpoints that waited for it.
             _statusForm.CancelDialogButtonEventHandler += (s, e) => _statusForm.TaskCompletionSource.SetResult(true);
+            // The manuals download under the status form too, even in a run with no module to
+            // download.
+            DLModule.FormLoad(_statusForm);
             _setupScannerForm.finishEventHandler += (s, e) => { ShowScreen(_startScanForm); _startScanForm.SetFocus(); };
             _setupScannerForm.timeoutEventHandler += (s, e) => { ShowScreen(_connectionErrorForm); _connectionErrorForm.SetFocus(); };
             _connectionErrorForm.retryEventHandler += (s, e) => ShowSetupScannerForm();
