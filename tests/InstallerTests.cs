@@ -44,6 +44,16 @@ public class InstallerTests
         Assert.Equal(new[] { "DS-200", "DS-200 Quick Guide" }, Json.Manuals.Select(m => m.Name));
         Assert.True(Json.FontStyleSizeKeys.Count >= 10);
         Assert.All(Json.IconImagesPath, path => Assert.True(File.Exists(path)));
+
+        // An isShow without a default hides the module or manual.
+        string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+        Directory.CreateDirectory(Path.Combine(folder, "Bin"));
+        File.WriteAllText(Path.Combine(folder, "Bin", "modules_information_64.json"), File.ReadAllText("Bin/modules_information_64.json").Replace("\"default\": true", "\"ja-JP\": true"));
+        Directory.SetCurrentDirectory(folder);
+        Json.Init();
+        Json.Load();
+        Assert.All(Json.Modules, module => Assert.False(module.ISShow));
+        Assert.All(Json.Manuals, manual => Assert.False(manual.ISShow));
     }
 
     [Fact]

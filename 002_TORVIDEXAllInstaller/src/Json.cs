@@ -211,7 +211,7 @@ namespace TORVIDEX.AllInstaller
             }
             JValue namae = (JValue)obj["name"];
             moduleFJ.Name = (string)namae.Value;
-            JValue isShow = CurrentCultureValue((JObject)obj["isShow"], new JValue("false"));
+            JValue isShow = CurrentCultureValue((JObject)obj["isShow"], new JValue(false));
             moduleFJ.ISShow = (bool)isShow.Value;
             JValue showName = Localization((JObject)obj["showName"]);
             moduleFJ.ShowName = (string)showName.Value;
@@ -303,7 +303,7 @@ namespace TORVIDEX.AllInstaller
             }
             JValue namae = (JValue)obj["name"];
             manualFJ.Name = (string)namae.Value;
-            JValue isShow = CurrentCultureValue((JObject)obj["isShow"], new JValue("false"));
+            JValue isShow = CurrentCultureValue((JObject)obj["isShow"], new JValue(false));
             manualFJ.ISShow = (bool)isShow.Value;
             JValue showName = Localization((JObject)obj["showName"]);
             manualFJ.ShowName = (string)showName.Value;
