@@ -308,8 +308,8 @@ namespace TORVIDEX.AllInstaller
                     string contractFile2 = folderPath + @"\OpenCV.txt";
 
                     // ファイルコピー
-                    File.Copy(binPath, contractFile);
-                    File.Copy(binPath2, contractFile2);
+                    File.Copy(binPath, contractFile, true);
+                    File.Copy(binPath2, contractFile2, true);
                 }
             }
             catch (Exception ex)
