@@ -19,6 +19,10 @@ namespace TORVIDEX.AllInstaller
         /// 1秒ごとにInvokeを走らせTimer1_Tickの回数をカウント
         /// </summary>
         int timer1Counter = 0;
+        /// <summary>
+        /// Stop signal for StartMovieMethod, checked once per frame. Exit sets it.
+        /// </summary>
+        bool _isStoppedMovie = false;
 
         /// <summary>メインフォーム</summary>
         public StartScanForm()
@@ -86,8 +90,9 @@ namespace TORVIDEX.AllInstaller
                     URL.Open(Json.UserRegisterURL);
                 }
 
-                // Disposing the timer stops further cycles. This form has no stop flag, so a
-                // playback already running continues until its loop ends.
+                // The flag ends a playback already running at its next frame, since this click can
+                // arrive through DoEvents inside the loop. Disposing the timer stops further cycles.
+                _isStoppedMovie = true;
                 timer1.Dispose();
 
                 // Raised without a null check, so a subscriber must be attached before the click.
@@ -114,12 +119,16 @@ namespace TORVIDEX.AllInstaller
         private void StartMovieMethod()
         {
             try { Program.WriteOperationLog(this.Name + ": " + MethodBase.GetCurrentMethod().Name); } catch { }
-            // Plays the clip once from the executable folder. The loop ends at end of file or on a
-            // non-continuous frame; it never runs if the file cannot be opened.
+            // Plays the clip once from the executable folder. The loop ends at end of file, on a
+            // non-continuous frame or on Exit; it never runs if the file cannot be opened.
             using (var cap = new VideoCapture(Application.StartupPath + @"\Bin\movie\canon4.mp4"))
 
                 while (cap.IsOpened())
                 {
+                    if (_isStoppedMovie)
+                    {
+                        return;
+                    }
                     using (var frame = new Mat())
                     {
                         if (!cap.Read(frame))
