@@ -164,10 +164,11 @@ namespace ManuView
                 string destinationPath = System.IO.Path.GetTempPath() + "\\temp_manual.xml";
 
                 // Create a WebClient object
-                WebClient webClient = new WebClient();
-
-                // ダウンロード
-                webClient.DownloadFile(urlUserManuals, destinationPath);
+                using (WebClient webClient = new WebClient())
+                {
+                    // ダウンロード
+                    webClient.DownloadFile(urlUserManuals, destinationPath);
+                }
 
                 using (FileStream fs = new FileStream(destinationPath, FileMode.Open, FileAccess.Read))
                 {
