@@ -91,6 +91,15 @@ static class Installer
         return (T)main.Controls[0];
     }
 
+    // Agrees to the license, presses Start and returns the install screen.
+    public static StatusForm AgreeAndStart(Form main)
+    {
+        var contract = WaitForScreen<ContractForm>(main, 5);
+        Field<RadioButton>(contract, "AgreeRadioButton").Checked = true;
+        Field<Button>(contract, "StartButton").PerformClick();
+        return WaitForScreen<StatusForm>(main, 5);
+    }
+
     public static T Field<T>(object owner, string name)
     {
         return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);

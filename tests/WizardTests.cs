@@ -80,11 +80,7 @@ public class WizardTests
                 Json.RmdsURLForModule = Json.RmdsURLForManual;
                 var main = new MainForm();
                 main.Show();
-                var contract = Installer.WaitForScreen<ContractForm>(main, 5);
-                Installer.Field<RadioButton>(contract, "AgreeRadioButton").Checked = true;
-                Installer.Field<Button>(contract, "StartButton").PerformClick();
-
-                var status = Installer.WaitForScreen<StatusForm>(main, 5);
+                var status = Installer.AgreeAndStart(main);
                 Installer.WaitForScreen<FinishForm>(main, 60);
                 var row = Assert.Single(Installer.Field<ModuleListView>(status, "_moduleListView").Items.Cast<ListViewItem>());
                 Assert.Equal("インストール済み", row.SubItems[2].Text);
@@ -104,6 +100,33 @@ public class WizardTests
             File.WriteAllText(response, responseText);
             Environment.SetEnvironmentVariable("PATH", path);
         }
+    }
+
+    [Fact]
+    public void StopAnsweredYesEndsTheMovieAndTheWizard()
+    {
+        File.Delete(ProVersionFile);
+        Installer.OnUiThread(() =>
+        {
+            Installer.Start("ja-JP");
+            var main = new MainForm();
+            main.Show();
+            var status = Installer.AgreeAndStart(main);
+
+            using (var answer = new System.Windows.Forms.Timer { Interval = 200 })
+            {
+                answer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList().ForEach(box => box.DialogResult = DialogResult.Yes);
+                answer.Start();
+                Installer.Field<Button>(status, "StopButton").PerformClick();
+            }
+            // A movie playing under the click ends at its next frame.
+            Assert.True(Installer.Field<bool>(status, "_isStoppedMovie"));
+            for (DateTime end = DateTime.Now.AddSeconds(30); !main.IsDisposed && DateTime.Now < end; Thread.Sleep(20))
+            {
+                Application.DoEvents();
+            }
+            Assert.True(main.IsDisposed);
+        });
     }
 
     [Fact]

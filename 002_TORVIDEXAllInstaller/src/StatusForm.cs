@@ -128,9 +128,10 @@ namespace TORVIDEX.AllInstaller
                     //ダイアログのPromptTypeを更新するときは変える
                     //処理実行中のままにしておきたいのでここが実行されたらOKボタンイベント
                     CancelDialogButtonEventHandler(this, new EventArgs());
+
+                    _isStoppedMovie = false;
                 }
 
-                _isStoppedMovie = false;
                 _isWait = false;
                 _taskCompletionSource = new TaskCompletionSource<bool>();
             }
