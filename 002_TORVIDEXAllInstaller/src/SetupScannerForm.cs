@@ -180,9 +180,10 @@ namespace TORVIDEX.AllInstaller {
 						return;
 					}
 					var mat = new Mat();
-					// A failed read marks the end of the file. The loop exits and timer1 starts
-					// playback again later.
+					// A failed read marks the end of the file. The frame buffer is released, the loop
+					// exits and timer1 starts playback again later.
 					if (!vfr.Read(mat)) {
+						mat.Dispose();
 						break;
 					}
 					// The previous bitmap is disposed before it is replaced, so each frame's image
@@ -191,6 +192,7 @@ namespace TORVIDEX.AllInstaller {
 						pictureBox2.Image.Dispose();
 					}
 					if (!mat.IsContinuous()) {
+						mat.Dispose();
 						break;
 					}
 					pictureBox2.Image = BitmapConverter.ToBitmap(mat);

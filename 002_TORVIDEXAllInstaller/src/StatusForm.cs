@@ -192,6 +192,7 @@ namespace TORVIDEX.AllInstaller
                 if (!videoCapture.Read(mat))
                 {
                     // 最終フレームに到達したらループを抜ける
+                    mat.Dispose();
                     break;
                 }
 
@@ -201,6 +202,7 @@ namespace TORVIDEX.AllInstaller
 
                 if (!mat.IsContinuous())
                 {
+                    mat.Dispose();
                     break;
                 }
 
