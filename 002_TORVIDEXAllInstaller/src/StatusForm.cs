@@ -799,6 +799,7 @@ namespace TORVIDEX.AllInstaller
         {
             try { Program.WriteOperationLog($"{this.Name}: {MethodInfo.GetCurrentMethod()!.Name}"); } catch { /* 何もしない */ }
 
+            ModuleAnimePictureBox.Image?.Dispose();
             ModuleAnimePictureBox.Image = Image.FromFile(Json.IconImagesPath[Modules.InstallMudules[index].IconIndex]);
             ModuleNameAnimeLabel.Text = Modules.InstallMudules[index].ShowName;
             ModuleExplanationAnimeLabel.Text = Modules.InstallMudules[index].Explanation;
