@@ -141,19 +141,20 @@ namespace TORVIDEX.AllInstaller {
 				// StiSvc is stopped only when running, then started. A wait longer than 20 s, or
 				// Start on a service not yet stopped, throws into the catch below, which logs but
 				// shows no message.
-				ServiceController service = new ServiceController("StiSvc");
-				if (service.Status == ServiceControllerStatus.Running) {
-					Program.WriteOperationLog("Before service.Stop()");
-					service.Stop();
-					Program.WriteOperationLog("After service.Stop()");
-					service.WaitForStatus(ServiceControllerStatus.Stopped, TimeSpan.FromSeconds(20));
-					Program.WriteOperationLog("End service.Stop()");
+				using (ServiceController service = new ServiceController("StiSvc")) {
+					if (service.Status == ServiceControllerStatus.Running) {
+						Program.WriteOperationLog("Before service.Stop()");
+						service.Stop();
+						Program.WriteOperationLog("After service.Stop()");
+						service.WaitForStatus(ServiceControllerStatus.Stopped, TimeSpan.FromSeconds(20));
+						Program.WriteOperationLog("End service.Stop()");
+					}
+					Program.WriteOperationLog("Before service.Start()");
+					service.Start();
+					Program.WriteOperationLog("After service.Start()");
+					service.WaitForStatus(ServiceControllerStatus.Running, TimeSpan.FromSeconds(20));
+					Program.WriteOperationLog("End service.Start()");
 				}
-				Program.WriteOperationLog("Before service.Start()");
-				service.Start();
-				Program.WriteOperationLog("After service.Start()");
-				service.WaitForStatus(ServiceControllerStatus.Running, TimeSpan.FromSeconds(20));
-				Program.WriteOperationLog("End service.Start()");
 			} catch (Exception ex) {
 				Program.WriteErrorLog("Type : " + ex.GetType().Name);
 				Program.WriteErrorLog("Message : " + ex.Message);
