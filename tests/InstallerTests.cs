@@ -32,7 +32,7 @@ public class InstallerTests
     public void ShippedDataLoads()
     {
         Installer.Start("en-US");
-        Assert.Equal("DS-200 Scanner Setup", Json.InstallerTytle);
+        Assert.Equal("DS-200 Scanner Setup", Json.InstallerTitle);
         Assert.Equal(new[] { "ScannerDriver", "ScanApp", "ImageTool", "Manuals" }, Json.Modules.Select(m => m.Name));
         Assert.True(Json.Modules[0].ISScannerDriver);
         Assert.Equal("ProPlugin", Json.Modules[0].Options.Single().Name);
@@ -77,10 +77,10 @@ public class InstallerTests
     {
         Installer.Start("en-US");
         InstallModule.ISEMCInstall = false;
-        Modules.InstallMudules = new List<Module> { new Module { Name = "ScanApp" }, new Module { Name = "NotOnTheSite" } };
+        Modules.InstallModules = new List<Module> { new Module { Name = "ScanApp" }, new Module { Name = "NotOnTheSite" } };
         Rmds.LoadModule();
         Modules.AddRmdsInfoToInstallModules();
-        Module module = Assert.Single(Modules.InstallMudules);
+        Module module = Assert.Single(Modules.InstallModules);
         Assert.Equal("3.4.0", module.Version);
         Assert.Equal("http://127.0.0.1:8765/packages/ScanApp.zip", module.DLURL);
     }

@@ -8,7 +8,7 @@ namespace TORVIDEX.AllInstaller
     /// </summary>
     public struct CEIINFOOUTPUTINFOW
     {
-        public uint cbSizse;
+        public uint cbSize;
         public IntPtr hWnd;
         [MarshalAs(UnmanagedType.LPWStr)] public string lpszFileName;
         public UInt16 wLangId;

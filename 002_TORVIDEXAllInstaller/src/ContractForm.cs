@@ -99,7 +99,7 @@ namespace TORVIDEX.AllInstaller
                 }
 
                 // Each load begins the step with an empty selection, which every Start begins from.
-                Modules.InstallMudules = new List<Module>();
+                Modules.InstallModules = new List<Module>();
             }
             catch (Exception ex)
             {
@@ -343,7 +343,7 @@ namespace TORVIDEX.AllInstaller
                 }
 
                 // Leaving the step leaves no selection behind.
-                Modules.InstallMudules.Clear();
+                Modules.InstallModules.Clear();
 
                 // A handler must be subscribed before the button is used, otherwise Invoke throws
                 // and the catch below shows the error.
@@ -389,7 +389,7 @@ namespace TORVIDEX.AllInstaller
                 Modules.AddRmdsInfoToInstallModules();
 
                 // This runs only after the typical modules and the RMDS entries are in
-                // InstallMudules, so the next step sees the full list.
+                // InstallModules, so the next step sees the full list.
                 this.startEventHandler.Invoke(this, new EventArgs());
             }
             catch (Exception ex)
@@ -479,16 +479,16 @@ namespace TORVIDEX.AllInstaller
 
             // Starts from the empty list that Load gave, so a Start that failed after this adds
             // nothing twice.
-            Modules.InstallMudules.Clear();
+            Modules.InstallModules.Clear();
             for (int i = 0; i < TypicalModules.Count; i++)
             {
-                Modules.InstallMudules.Add(TypicalModules[i]);
+                Modules.InstallModules.Add(TypicalModules[i]);
 
                 if (TypicalModules[i].Options != null)
                 {
                     for (int d = 0; d < TypicalModules[i].Options.Count; d++)
                     {
-                        Modules.InstallMudules.Add(TypicalModules[i].Options[d]);
+                        Modules.InstallModules.Add(TypicalModules[i].Options[d]);
                     }
                 }
             }

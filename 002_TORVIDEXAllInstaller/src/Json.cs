@@ -45,12 +45,12 @@ namespace TORVIDEX.AllInstaller
         public static string LocFileName { get => _locFileName; set => _locFileName = value; }
 
         // インストーラーのタイトル
-        private static string _installerTytle;
-        public static string InstallerTytle { get => _installerTytle; set => _installerTytle = value; }
+        private static string _installerTitle;
+        public static string InstallerTitle { get => _installerTitle; set => _installerTitle = value; }
 
         // プロダクト名
         private static string _productName;
-        public static string ProcuctName { get => _productName; set => _productName = value; }
+        public static string ProductName { get => _productName; set => _productName = value; }
 
         // フォントスタイルを変更するコントールのキーリスト
         private static List<string> _fontStyleSizeKeys;
@@ -76,7 +76,7 @@ namespace TORVIDEX.AllInstaller
                 Program.WriteOperationLog("Json: " + System.Reflection.MethodBase.GetCurrentMethod().Name);
             }
             catch { }
-            GetInstallerTytle();
+            GetInstallerTitle();
             GetProductName();
 
             _modules = new List<ModuleFromJson>();
@@ -141,14 +141,14 @@ namespace TORVIDEX.AllInstaller
 
 
         // インストーラーのタイトルを取得
-        private static void GetInstallerTytle()
+        private static void GetInstallerTitle()
         {
             try
             {
                 Program.WriteOperationLog("Json: " + System.Reflection.MethodBase.GetCurrentMethod().Name);
             }
             catch { }
-            _installerTytle = (string)Localization((JObject)_inputObj["InstallerTytle"]).Value;
+            _installerTitle = (string)Localization((JObject)_inputObj["InstallerTytle"]).Value;
         }
 
         // プロダクト名を取得

@@ -25,7 +25,7 @@ namespace TORVIDEX.AllInstaller
 
         public MainForm()
         {
-            Text = Json.InstallerTytle;
+            Text = Json.InstallerTitle;
             ClientSize = new Size(800, 570);
             FormBorderStyle = FormBorderStyle.FixedSingle;
             MaximizeBox = false;
@@ -39,7 +39,7 @@ namespace TORVIDEX.AllInstaller
             _contractForm.backEventHandler += (s, e) => Close();
             _statusForm.EndEventHandler += (s, e) =>
             {
-                if (Modules.InstallMudules.Exists(m => m.ISScannerDriver))
+                if (Modules.InstallModules.Exists(m => m.ISScannerDriver))
                 {
                     ShowSetupScannerForm();
                 }

@@ -12,7 +12,7 @@ namespace TORVIDEX.AllInstaller
 
         // Jsonから読み込んだいくつか情報を排除し、インストーラー内部で使用するモジュール情報（ユーザー情報はインストールのみのドライバー）
         private static List<Module> _installModules;
-        public static List<Module> InstallMudules { get => _installModules; set => _installModules = value; }
+        public static List<Module> InstallModules { get => _installModules; set => _installModules = value; }
 
         // 形の整った（ドライバー情報以外をJsonから持ってきた）宣言リストの生成
         public static List<Module> CreateShowModulesList(List<ModuleFromJson> moduleFromJsons)

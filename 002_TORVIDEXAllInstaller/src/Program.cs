@@ -14,7 +14,7 @@ namespace TORVIDEX.AllInstaller {
 		private static string _OnlineUserManualURL;
 
 
-		public static string CurrentDirectry {
+		public static string CurrentDirectory {
 			get { return _currentDirectory; }
 			set { _currentDirectory = value; }
 		}

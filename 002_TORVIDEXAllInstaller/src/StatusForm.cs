@@ -102,9 +102,9 @@ namespace TORVIDEX.AllInstaller
                 // after any answer.
                 _isWait = true;
 
-                string cation = TorvidexLocalize.Instance.Loc("Warning");
+                string caption = TorvidexLocalize.Instance.Loc("Warning");
 
-                var result = MB.ShowReturnResult(TorvidexLocalize.Instance.Loc("Do you want to stop the installation?"), cation);
+                var result = MB.ShowReturnResult(TorvidexLocalize.Instance.Loc("Do you want to stop the installation?"), caption);
 
                 // Both answers raise CancelDialogButtonEventHandler without a null check. A
                 // subscriber is required, or the call lands in the catch below.
@@ -356,7 +356,7 @@ namespace TORVIDEX.AllInstaller
                 //全ファイルのダウンロード函数で同時にダウンロードする
                 DLProcess();
 
-                for (int i = 0; i < Modules.InstallMudules.Count; i++)
+                for (int i = 0; i < Modules.InstallModules.Count; i++)
                 {
                     //一つ個のファイルのdlとfinishで実装する
                     await _listDLTaskCompletionSource[i].Task;
@@ -397,7 +397,7 @@ namespace TORVIDEX.AllInstaller
                 // Every download signal is awaited before the finally block deletes files, so
                 // DLProcess has finished or stopped first. DLProcess completes all signals on both
                 // success and failure.
-                for (int i = 0; i < Modules.InstallMudules.Count; i++)
+                for (int i = 0; i < Modules.InstallModules.Count; i++)
                 {
                     await _listDLTaskCompletionSource[i].Task;
                 }
@@ -458,12 +458,12 @@ namespace TORVIDEX.AllInstaller
         {
             try
             {
-                for (int i = 0; i < Modules.InstallMudules.Count; i++)
+                for (int i = 0; i < Modules.InstallModules.Count; i++)
                 {
 
                     // Install-only modules are not downloaded, but they still get their signal
                     // below so Process does not wait on them.
-                    if (!Modules.InstallMudules[i].ISInstallOnly)
+                    if (!Modules.InstallModules[i].ISInstallOnly)
                     {
                         // Resets progress and points the DLProgressRate setter at row i before the
                         // download reports progress.
@@ -474,7 +474,7 @@ namespace TORVIDEX.AllInstaller
                         //ダウンロード
                         DLModule.FormLoad(this);
 
-                        await DLModule.DLAsync(Modules.InstallMudules[i].DLURL, i, false);
+                        await DLModule.DLAsync(Modules.InstallModules[i].DLURL, i, false);
 
                         // Pauses here while the stop dialog is open.
                         if (_isWait)
@@ -504,7 +504,7 @@ namespace TORVIDEX.AllInstaller
                 // Completing every still-pending signal keeps Process from waiting forever. The
                 // status check skips sources already completed, since calling SetResult twice
                 // throws.
-                for (int i = 0; i < Modules.InstallMudules.Count; i++)
+                for (int i = 0; i < Modules.InstallModules.Count; i++)
                 {
                     if (_listDLTaskCompletionSource[i].Task.Status == TaskStatus.WaitingForActivation)
                     {
@@ -520,9 +520,9 @@ namespace TORVIDEX.AllInstaller
             // extraction or install throws.
             _nowDLSavePath = _listDLSavePath[i];
 
-            InstallModule.ExeFileName = Modules.InstallMudules[i].InstallerFileName;
+            InstallModule.ExeFileName = Modules.InstallModules[i].InstallerFileName;
 
-            if (!Modules.InstallMudules[i].ISInstallOnly)
+            if (!Modules.InstallModules[i].ISInstallOnly)
             {
                 _moduleListView.Items[i].SubItems[2].Text = TorvidexLocalize.Instance.Loc("Decompressing");
 
@@ -549,25 +549,25 @@ namespace TORVIDEX.AllInstaller
             {
                 ExtractModule.InitParams();
 
-                if (Modules.InstallMudules[i].ManualIndex >= 0)
+                if (Modules.InstallModules[i].ManualIndex >= 0)
                 {
-                    // No separator is added between Program.CurrentDirectry and FolderName, so one
+                    // No separator is added between Program.CurrentDirectory and FolderName, so one
                     // of them must supply it.
-                    ExtractModule.SaveExtractFolder = Program.CurrentDirectry + Json.Manuals[Modules.InstallMudules[i].ManualIndex].FolderName;
+                    ExtractModule.SaveExtractFolder = Program.CurrentDirectory + Json.Manuals[Modules.InstallModules[i].ManualIndex].FolderName;
 
                     // Built only when the first parameter is empty and written back into the
                     // module, so later runs reuse it. A missing response file is only logged, and
                     // the install still proceeds.
-                    if (Modules.InstallMudules[i].InstallParams[0] == "")
+                    if (Modules.InstallModules[i].InstallParams[0] == "")
                     {
-                        string installResponseFilePath = Program.CurrentDirectry + Json.Manuals[Modules.InstallMudules[i].ManualIndex].FolderName
-                            + "\\" + Modules.InstallMudules[i].ResponseFileName;
+                        string installResponseFilePath = Program.CurrentDirectory + Json.Manuals[Modules.InstallModules[i].ManualIndex].FolderName
+                            + "\\" + Modules.InstallModules[i].ResponseFileName;
 
                         try { Program.WriteOperationLog(installResponseFilePath); } catch { /* 何もしない */ }
 
                         try { if (!File.Exists(installResponseFilePath)) { Program.WriteErrorLog("NotFound resposeFile:" + installResponseFilePath); } } catch { /* 何もしない */ }
 
-                        Modules.InstallMudules[i].InstallParams[0] = " -s -f1\"" + installResponseFilePath + "\" -f2\"";
+                        Modules.InstallModules[i].InstallParams[0] = " -s -f1\"" + installResponseFilePath + "\" -f2\"";
                     }
                 }
             }
@@ -590,18 +590,18 @@ namespace TORVIDEX.AllInstaller
                 _moduleListView.Items[i + 1].SubItems[2].Text = TorvidexLocalize.Instance.Loc("Now Installing");
                 Animation(i + 1);
             }
-            else if (Modules.InstallMudules[i].Name.Contains("Driver") && !InstallModule.ISEMCInstall)
+            else if (Modules.InstallModules[i].Name.Contains("Driver") && !InstallModule.ISEMCInstall)
             {
                 //EMCアプリがないのにドライバーインストールしていたら2番目のインストール配列を使用する
                 index = 1;
             }
 
-            await InstallModule.Install(Modules.InstallMudules[i].InstallParams[index], i, Modules.InstallMudules[i].ManualIndex);
+            await InstallModule.Install(Modules.InstallModules[i].InstallParams[index], i, Modules.InstallModules[i].ManualIndex);
 
             // Each module's download and extract folder are removed right after its install. The
             // finally in Process repeats this, and both deletions check that the file or folder
             // exists.
-            if (!Modules.InstallMudules[i].ISInstallOnly)
+            if (!Modules.InstallModules[i].ISInstallOnly)
             {
                 await DeleteDLFile(_listDLSavePath[i]);
                 await DeleteExtractFile(_nowDLSavePath);
@@ -650,7 +650,7 @@ namespace TORVIDEX.AllInstaller
             }
 
             // File.Delete does not throw when launcher.txt is absent.
-            if (Modules.InstallMudules[i].Name.Contains("Driver"))
+            if (Modules.InstallModules[i].Name.Contains("Driver"))
             {
                 string exeDirPath = Application.StartupPath;
                 string textFileName = "launcher.txt";
@@ -691,8 +691,8 @@ namespace TORVIDEX.AllInstaller
             _listDLSavePath.Clear();
 
             // One signal and one path per module, so index i refers to the same module in both
-            // lists, in Modules.InstallMudules and in the list rows.
-            for (int i = 0; i < Modules.InstallMudules.Count; i++)
+            // lists, in Modules.InstallModules and in the list rows.
+            for (int i = 0; i < Modules.InstallModules.Count; i++)
             {
                 var listDLTask = new TaskCompletionSource<bool>();
                 _listDLTaskCompletionSource.Add(listDLTask);
@@ -701,17 +701,17 @@ namespace TORVIDEX.AllInstaller
                 _listDLSavePath.Add(dlSavePath);
             }
 
-            for (int i = 0; i < Modules.InstallMudules.Count(); i++)
+            for (int i = 0; i < Modules.InstallModules.Count(); i++)
             {
-                _moduleListView.Items.Add(Modules.InstallMudules[i].ShowName);
+                _moduleListView.Items.Add(Modules.InstallModules[i].ShowName);
 
-                if (Modules.InstallMudules[i].Version == null)
+                if (Modules.InstallModules[i].Version == null)
                 {
                     _moduleListView.Items[i].SubItems.Add("--");
                 }
                 else
                 {
-                    _moduleListView.Items[i].SubItems.Add(Modules.InstallMudules[i].Version);
+                    _moduleListView.Items[i].SubItems.Add(Modules.InstallModules[i].Version);
                 }
 
                 // Column 2 is the status text that every later step overwrites.
@@ -800,9 +800,9 @@ namespace TORVIDEX.AllInstaller
             try { Program.WriteOperationLog($"{this.Name}: {MethodInfo.GetCurrentMethod()!.Name}"); } catch { /* 何もしない */ }
 
             ModuleAnimePictureBox.Image?.Dispose();
-            ModuleAnimePictureBox.Image = Image.FromFile(Json.IconImagesPath[Modules.InstallMudules[index].IconIndex]);
-            ModuleNameAnimeLabel.Text = Modules.InstallMudules[index].ShowName;
-            ModuleExplanationAnimeLabel.Text = Modules.InstallMudules[index].Explanation;
+            ModuleAnimePictureBox.Image = Image.FromFile(Json.IconImagesPath[Modules.InstallModules[index].IconIndex]);
+            ModuleNameAnimeLabel.Text = Modules.InstallModules[index].ShowName;
+            ModuleExplanationAnimeLabel.Text = Modules.InstallModules[index].Explanation;
         }
 
         /// <summary>
@@ -813,9 +813,9 @@ namespace TORVIDEX.AllInstaller
         {
             try { Program.WriteOperationLog($"{this.Name}: {MethodInfo.GetCurrentMethod()!.Name}"); } catch { /* 何もしない */ }
 
-            if (Modules.InstallMudules[index].Name.Contains("Driver") && InstallModule.ISEMCInstall)
+            if (Modules.InstallModules[index].Name.Contains("Driver") && InstallModule.ISEMCInstall)
             {
-                if (Modules.InstallMudules.Count > index + 1)
+                if (Modules.InstallModules.Count > index + 1)
                 {
                     return true;
                 }

@@ -45,7 +45,7 @@ namespace TORVIDEX.AllInstaller
 
         public TorvidexInfoLog()
         {
-            _info.cbSizse = (uint)Marshal.SizeOf(typeof(CEIINFOOUTPUTINFOW));
+            _info.cbSize = (uint)Marshal.SizeOf(typeof(CEIINFOOUTPUTINFOW));
             _info.wLangId = (ushort)CultureInfo.CurrentUICulture.LCID;
         }
 
