@@ -28,7 +28,6 @@ namespace TORVIDEX.AllInstaller {
 				try {
 					Program.WriteOperationLog(this.Name + ": " + MethodBase.GetCurrentMethod().Name);
 				} catch {
-				} finally {
 				}
 				// The registration page opens only when the thread culture is exactly en-US, so
 				// en-GB and other cultures skip it. If opening throws, finishEventHandler is not
@@ -43,7 +42,6 @@ namespace TORVIDEX.AllInstaller {
 				Program.WriteErrorLog("StackTrace : " + ex.StackTrace);
 				Program.WriteErrorLog("HResult : " + ex.HResult);
 				MB.ShowExpMessage(ex);
-			} finally {
 			}
 		}
 
@@ -52,7 +50,6 @@ namespace TORVIDEX.AllInstaller {
 				try {
 					Program.WriteOperationLog(this.Name + ": " + MethodBase.GetCurrentMethod().Name);
 				} catch {
-				} finally {
 				}
 				// Size key 2 sets the bold title and key 0 the body. The button reuses the body
 				// font.
@@ -75,7 +72,6 @@ namespace TORVIDEX.AllInstaller {
 				Program.WriteErrorLog("StackTrace : " + ex.StackTrace);
 				Program.WriteErrorLog("HResult : " + ex.HResult);
 				MB.ShowExpMessage(ex);
-			} finally {
 			}
 		}
 

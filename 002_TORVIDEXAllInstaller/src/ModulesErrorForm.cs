@@ -31,7 +31,6 @@ namespace TORVIDEX.AllInstaller {
 				try {
 					Program.WriteOperationLog(this.Name + ": " + MethodBase.GetCurrentMethod().Name);
 				} catch {
-				} finally {
 				}
 				// Exceptions from subscribers are caught below, logged and shown, and the form
 				// stays open.
@@ -42,7 +41,6 @@ namespace TORVIDEX.AllInstaller {
 				Program.WriteErrorLog("StackTrace : " + ex.StackTrace);
 				Program.WriteErrorLog("HResult : " + ex.HResult);
 				MB.ShowExpMessage(ex);
-			} finally {
 			}
 		}
 		private void DownloadButton_Click(object sender, EventArgs e) {
@@ -50,7 +48,6 @@ namespace TORVIDEX.AllInstaller {
 				try {
 					Program.WriteOperationLog(this.Name + ": " + MethodBase.GetCurrentMethod().Name);
 				} catch {
-				} finally {
 				}
 				// Opens the page through the shell in the default browser. If this throws,
 				// downloadEventHandler is not raised and the error is shown instead.
@@ -62,7 +59,6 @@ namespace TORVIDEX.AllInstaller {
 				Program.WriteErrorLog("StackTrace : " + ex.StackTrace);
 				Program.WriteErrorLog("HResult : " + ex.HResult);
 				MB.ShowExpMessage(ex);
-			} finally {
 			}
 		}
 
@@ -71,7 +67,6 @@ namespace TORVIDEX.AllInstaller {
 				try {
 					Program.WriteOperationLog(this.Name + ": " + MethodBase.GetCurrentMethod().Name);
 				} catch {
-				} finally {
 				}
 				// Size key 2 sets the bold title and key 0 the body. Both buttons reuse the body
 				// font.
@@ -99,7 +94,6 @@ namespace TORVIDEX.AllInstaller {
 				Program.WriteErrorLog("StackTrace : " + ex.StackTrace);
 				Program.WriteErrorLog("HResult : " + ex.HResult);
 				MB.ShowExpMessage(ex);
-			} finally {
 			}
 		}
 

@@ -90,7 +90,6 @@ namespace TORVIDEX.AllInstaller {
 				try {
 					Program.WriteOperationLog(this.Name + ": " + MethodBase.GetCurrentMethod().Name);
 				} catch {
-				} finally {
 				}
 				// The restart blocks the UI thread for up to 40 s (two 20 s waits). Its failures
 				// are only logged, so the transition still happens.
@@ -109,7 +108,6 @@ namespace TORVIDEX.AllInstaller {
 				Program.WriteErrorLog("StackTrace : " + ex.StackTrace);
 				Program.WriteErrorLog("HResult : " + ex.HResult);
 				MB.ShowExpMessage(ex);
-			} finally {
 			}
 		}
 		// タイムアウトした時に画面遷移させる
@@ -118,7 +116,6 @@ namespace TORVIDEX.AllInstaller {
 				try {
 					Program.WriteOperationLog(this.Name + ": " + MethodBase.GetCurrentMethod().Name);
 				} catch {
-				} finally {
 				}
 				this._isStoppedMovie = true;
 				timer1.Dispose();
@@ -132,7 +129,6 @@ namespace TORVIDEX.AllInstaller {
 				Program.WriteErrorLog("StackTrace : " + ex.StackTrace);
 				Program.WriteErrorLog("HResult : " + ex.HResult);
 				MB.ShowExpMessage(ex);
-			} finally {
 			}
 		}
 		// WIAサービスの再起動
@@ -160,7 +156,6 @@ namespace TORVIDEX.AllInstaller {
 				Program.WriteErrorLog("Message : " + ex.Message);
 				Program.WriteErrorLog("StackTrace : " + ex.StackTrace);
 				Program.WriteErrorLog("HResult : " + ex.HResult);
-			} finally {
 			}
 		}
 		private void FinishButton_Click(object sender, EventArgs e) {
@@ -170,7 +165,6 @@ namespace TORVIDEX.AllInstaller {
 			try {
 				Program.WriteOperationLog(this.Name + ": " + MethodBase.GetCurrentMethod().Name);
 			} catch {
-			} finally {
 			}
 			// Frames are drawn on the UI thread. DoEvents keeps the form and both timers
 			// responsive between frames.
@@ -224,7 +218,6 @@ namespace TORVIDEX.AllInstaller {
 				Program.WriteErrorLog("StackTrace : " + ex.StackTrace);
 				Program.WriteErrorLog("HResult : " + ex.HResult);
 				MB.ShowExpMessage(ex);
-			} finally {
 			}
 		}
 		private void SetupScannerForm_Load(object sender, EventArgs e) {
@@ -257,7 +250,6 @@ namespace TORVIDEX.AllInstaller {
 				Program.WriteErrorLog("StackTrace : " + ex.StackTrace);
 				Program.WriteErrorLog("HResult : " + ex.HResult);
 				MB.ShowExpMessage(ex);
-			} finally {
 			}
 		}
 		public void SetFocus() {
