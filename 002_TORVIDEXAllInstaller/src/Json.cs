@@ -170,10 +170,9 @@ namespace TORVIDEX.AllInstaller
                 Program.WriteOperationLog("Json: " + System.Reflection.MethodBase.GetCurrentMethod().Name);
             }
             catch { }
-            ModuleFromJson moduleFJ = new ModuleFromJson();
             foreach (JObject obj in modulesObj)
             {
-                moduleFJ = Module(obj);
+                ModuleFromJson moduleFJ = Module(obj);
                 JArray optionsObj = (JArray)obj["options"];
                 if (optionsObj != null)
                 {
@@ -193,11 +192,9 @@ namespace TORVIDEX.AllInstaller
                 Program.WriteOperationLog("Json: " + System.Reflection.MethodBase.GetCurrentMethod().Name);
             }
             catch { }
-            ManualFromJson manualFJ = new ManualFromJson();
             foreach (JObject obj in manualsObj)
             {
-                manualFJ = Manual(obj);
-                manuals.Add(manualFJ);
+                manuals.Add(Manual(obj));
             }
         }
 

@@ -101,7 +101,7 @@ namespace TORVIDEX.AllInstaller {
 				WriteErrorLog("Type : " + ex.GetType().Name);
 				WriteErrorLog("Message : " + ex.Message);
 				WriteErrorLog("StackTrace : " + ex.StackTrace);
-				WriteErrorLog("HResult : " + ex.HResult); ;
+				WriteErrorLog("HResult : " + ex.HResult);
 				MB.ShowExpMessage(ex);
 			} finally {
 				// Only the owner may release the mutex; releasing without ownership throws.

@@ -71,11 +71,11 @@ namespace TORVIDEX.AllInstaller
 
             if (!isManual)
             {
-                _listModulesInfo = xml.Elements(elementName).Select(item => item);
+                _listModulesInfo = xml.Elements(elementName);
             }
             else
             {
-                _listManualsInfo = xml.Elements(elementName).Select(item => item);
+                _listManualsInfo = xml.Elements(elementName);
             }
         }
 
@@ -174,12 +174,11 @@ namespace TORVIDEX.AllInstaller
         // ネットにアクセスできるかをチェック
         private static void IsDLSiteConnected(string url)
         {
-            string uri = url;
             _isCanAccessSite = true;
             HttpWebResponse response = null;
             try
             {
-                HttpWebRequest req = (HttpWebRequest)WebRequest.Create(uri);
+                HttpWebRequest req = (HttpWebRequest)WebRequest.Create(url);
                 req.Method = "HEAD";
                 response = (HttpWebResponse)req.GetResponse();
                 Console.WriteLine(response.StatusCode);

@@ -208,8 +208,7 @@ namespace TORVIDEX.AllInstaller {
 				}
 				// Called on every timer2 tick from counter 5 on. A true result leads to the finish
 				// transition.
-				bool retVal = find_scanner();
-				if (retVal == true) {
+				if (find_scanner()) {
 					SetFinishEventHandler();
 				}
 			} catch (Exception ex) {

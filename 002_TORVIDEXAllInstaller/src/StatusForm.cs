@@ -694,14 +694,12 @@ namespace TORVIDEX.AllInstaller
             // lists, in Modules.InstallModules and in the list rows.
             for (int i = 0; i < Modules.InstallModules.Count; i++)
             {
-                var listDLTask = new TaskCompletionSource<bool>();
-                _listDLTaskCompletionSource.Add(listDLTask);
+                _listDLTaskCompletionSource.Add(new TaskCompletionSource<bool>());
 
-                string dlSavePath = "";
-                _listDLSavePath.Add(dlSavePath);
+                _listDLSavePath.Add("");
             }
 
-            for (int i = 0; i < Modules.InstallModules.Count(); i++)
+            for (int i = 0; i < Modules.InstallModules.Count; i++)
             {
                 _moduleListView.Items.Add(Modules.InstallModules[i].ShowName);
 
@@ -743,10 +741,9 @@ namespace TORVIDEX.AllInstaller
             // it. With the designer values, the gap is 512 − (150 + 114) = 248, the height is 198,
             // and Y = (264 + 512) / 2 − 99 = 289.
             _moduleListView.Size = new Size(AnimationGroupBox.Width, Convert.ToInt32(((StopButton.Location.Y - (AnimationGroupBox.Location.Y + AnimationGroupBox.Height)) * 0.8)));
-            _moduleListView.Location = new Point(AnimationGroupBox.Location.X, Convert.ToInt32((AnimationGroupBox.Location.Y + AnimationGroupBox.Height + StopButton.Location.Y) / 2) - Convert.ToInt32(_moduleListView.Height / 2));
+            _moduleListView.Location = new Point(AnimationGroupBox.Location.X, (AnimationGroupBox.Location.Y + AnimationGroupBox.Height + StopButton.Location.Y) / 2 - _moduleListView.Height / 2);
             _moduleListView.View = View.Details;
 
-            var newFont = new Font(_moduleListView.Font.Name, 12, _moduleListView.Font.Style);
             _moduleListView.Font = LocalFont.Set(TorvidexLocalize.Instance.Loc(Json.FontStyleSizeKeys[2]), _moduleListView.Font.Style);
 
             var columnHeader1 = new ColumnHeader();
