@@ -55,10 +55,6 @@ namespace TORVIDEX.AllInstaller
                     pd.Print();
                 }
             }
-            catch
-            {
-                throw;
-            }
             finally
             {
                 _streamToPrint.Close();
@@ -100,17 +96,17 @@ namespace TORVIDEX.AllInstaller
                 while (i < _line.Length)
                 {
                     _continue = false;
-                    var j = "";
+                    var segment = "";
                     // A character is added while the text is still narrower than the margin, so
                     // each piece can run one character past the right margin.
-                    while (ev.Graphics.MeasureString(j, _printFont).Width < ev.MarginBounds.Width && i < _line.Length)
+                    while (ev.Graphics.MeasureString(segment, _printFont).Width < ev.MarginBounds.Width && i < _line.Length)
                     {
-                        j += _line[i];
+                        segment += _line[i];
                         i++;
                     }
 
                     yPos = topMargin + (count * _printFont.GetHeight(ev.Graphics));
-                    ev.Graphics.DrawString(j, _printFont, Brushes.Black, leftMargin, yPos, new StringFormat());
+                    ev.Graphics.DrawString(segment, _printFont, Brushes.Black, leftMargin, yPos, new StringFormat());
                     count++;
 
                     // Stops when the line is finished or the page is full, leaving i at the first
